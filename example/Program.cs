@@ -47,7 +47,6 @@ public static class Program
         {
             zones.GetChild(i).SendMessage("OnTriggerEnter", car.GetChild(0).GetComponent<Collider>());
             Engine.Play(7);
-            Console.WriteLine($"Zone {i} done, arrow on {car.GetChild(5).GetComponent<arrow>().goal.gameObject.name}");
         }
         Console.WriteLine(GameObject.Find("UIController").GetComponent<UITriger>().resultText.text);
     }

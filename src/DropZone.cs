@@ -12,6 +12,7 @@ public class DropZone : MonoBehaviour
     public Transform parkImage;
     private Transform tempPlayer;
     private bool dropOnce = true;
+    private int collidersInside;
     GameController tempGame = new GameController(); 
 
     void Start()
@@ -28,6 +29,7 @@ public class DropZone : MonoBehaviour
         if (other.transform.parent.CompareTag("Player"))
         {
             tempPlayer = other.transform.parent;
+            collidersInside++;
             // Only one DropPassenger is scheduled while the car stays inside, even if more of its
             // colliders enter.
             if (dropOnce)
@@ -41,12 +43,12 @@ public class DropZone : MonoBehaviour
 
     void OnTriggerExit(Collider other)
     {
-        if (other.transform.parent.CompareTag("Player"))
+        if (other.transform.parent.CompareTag("Player") && --collidersInside == 0)
         {
             tempPlayer = null;
             parkImage.gameObject.SetActive(false);
-            // Leaving before the 4 seconds pass cancels the drop, so the countdown starts over on
-            // re-entry.
+            // The last collider leaving before the 4 seconds pass cancels the drop, so the
+            // countdown starts over on re-entry.
             CancelInvoke("DropPassenger");
             dropOnce = true;
         }
