@@ -26,7 +26,7 @@ public class GameController : MonoBehaviour
                 break;
             }
         }
-        arrow = tempHolder.GetChild(activeVI).GetChild(5).transform;
+        arrow = tempHolder.GetChild(activeVI).GetChild(5);
         changeTarget();
     }
 
@@ -34,8 +34,8 @@ public class GameController : MonoBehaviour
     {
         if (i < targets.childCount)
         {
-            arrow.GetComponent<arrow>().goal = targets.transform.GetChild(i);
-            targets.transform.GetChild(i).gameObject.SetActive(true);
+            arrow.GetComponent<arrow>().goal = targets.GetChild(i);
+            targets.GetChild(i).gameObject.SetActive(true);
             i++;
         }
         else
