@@ -13,7 +13,7 @@ public class DropZone : MonoBehaviour
     private Transform tempPlayer;
     private bool dropOnce = true;
     private int collidersInside;
-    GameController tempGame = new GameController(); 
+    GameController tempGame;
 
     void Start()
     {
