@@ -8,7 +8,7 @@ public class GameController : MonoBehaviour
 {
     private Transform arrow;
     public Transform targets = null;
-    int i = 0;
+    int targetIndex = 0;
     private Transform tempHolder;
     private int activeVI = 0;
 
@@ -32,11 +32,11 @@ public class GameController : MonoBehaviour
 
     public void changeTarget()
     {
-        if (i < targets.childCount)
+        if (targetIndex < targets.childCount)
         {
-            arrow.GetComponent<arrow>().goal = targets.GetChild(i);
-            targets.GetChild(i).gameObject.SetActive(true);
-            i++;
+            arrow.GetComponent<arrow>().goal = targets.GetChild(targetIndex);
+            targets.GetChild(targetIndex).gameObject.SetActive(true);
+            targetIndex++;
         }
         else
         {
